@@ -133,6 +133,7 @@ namespace Img_Conv
                 // Loops over all 32 slots. The constructor fills every slot, so none is null.
                 for (byte k = 0; k < images.Length; ++k)
                 {
+                    offset = (uint)(k * 512 * 1024);
                     // Copies the locked pixels out in one block so the loops index a managed
                     // array. UnlockBits follows after the scan of this image.
                     BitmapData data = images[k].LockBits(new Rectangle(0, 0, images[k].Width, images[k].Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, images[k].PixelFormat);
