@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Img_Conv;
 using Xunit;
 
 // Two forms built at once break inside Mono's file dialog.
@@ -42,12 +41,18 @@ namespace Img_Conv.Tests
 
         private Bitmap[] Images
         {
-            get { return (Bitmap[])this.Field("images"); }
+            get
+            {
+                return (Bitmap[])this.Field("images");
+            }
         }
 
         private PictureBox Preview
         {
-            get { return (PictureBox)this.Field("pictureBox1"); }
+            get
+            {
+                return (PictureBox)this.Field("pictureBox1");
+            }
         }
 
         // Answers every dialog the next click opens, inside the dialog's own loop: its OK button
