@@ -177,9 +177,9 @@ namespace Img_Conv
                                     // Reads the three bytes at 3 bytes per pixel. Row start is y *
                                     // Stride because rows are padded to the stride.
                                     index = y * data.Stride + x * 3;
-                                    R = imgBytes[index];
+                                    B = imgBytes[index];
                                     G = imgBytes[index + 1];
-                                    B = imgBytes[index + 2];
+                                    R = imgBytes[index + 2];
                                     if (k == 0 && x < 10 && y == 0)
                                     {
                                         Console.WriteLine(B + " " + G + " " + R);
@@ -189,9 +189,9 @@ namespace Img_Conv
                                 {
                                     // Each pixel takes 4 bytes and the fourth byte is not read.
                                     index = y * data.Stride + x * 4;
-                                    R = imgBytes[index];
+                                    B = imgBytes[index];
                                     G = imgBytes[index + 1];
-                                    B = imgBytes[index + 2];
+                                    R = imgBytes[index + 2];
                                     if (k == 0 && x < 10 && y == 0)
                                     {
                                         Console.WriteLine(B + " " + G + " " + R);

@@ -185,8 +185,8 @@ namespace Img_Conv.Tests
         {
             Bitmap[] images = this.Images;
             images[0] = new Bitmap(8, 8, PixelFormat.Format1bppIndexed);
-            images[1] = Filled(640, 480, PixelFormat.Format24bppRgb, Color.FromArgb(200, 100, 130));
-            images[2] = Filled(16, 16, PixelFormat.Format32bppArgb, Color.FromArgb(0, 255, 0));
+            images[1] = Filled(640, 480, PixelFormat.Format24bppRgb, Color.FromArgb(130, 100, 200));
+            images[2] = Filled(16, 16, PixelFormat.Format32bppArgb, Color.FromArgb(255, 255, 0));
             images[3] = new Bitmap(16, 16, PixelFormat.Format8bppIndexed);
             BitmapData data = images[3].LockBits(new Rectangle(0, 0, 16, 16), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
             System.Runtime.InteropServices.Marshal.WriteByte(data.Scan0, 100);
@@ -203,7 +203,7 @@ namespace Img_Conv.Tests
             Assert.Equal(206, memory[SlotSize]);
             Assert.Equal(0, memory[SlotSize + 640]);
             Assert.Equal(0, memory[SlotSize + 480 * 1024]);
-            Assert.Equal(28, memory[2 * SlotSize]);
+            Assert.Equal(31, memory[2 * SlotSize]);
             Assert.Equal(109, memory[3 * SlotSize]);
             Assert.Equal(255, memory[5 * SlotSize - 1]);
             Assert.Equal(0, memory[5 * SlotSize]);
