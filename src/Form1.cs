@@ -157,10 +157,10 @@ namespace Img_Conv
                                     // Combines a little-endian 16-bit sample and scales 0..65535
                                     // down to 0..255. For example, 0x8000 gives 32768*255/65535 =
                                     // 127. The product fits in int, since 65535*255 is below 2^31.
-                                    byte ntsc = (byte)(((imgBytes[index + 1] << 8) + imgBytes[index]) * 255 / 65535);
-                                    B = ntsc;
-                                    G = ntsc;
-                                    R = ntsc;
+                                    byte gray = (byte)(((imgBytes[index + 1] << 8) + imgBytes[index]) * 255 / 65535);
+                                    B = gray;
+                                    G = gray;
+                                    R = gray;
                                 }
                                 else if (images[k].PixelFormat == System.Drawing.Imaging.PixelFormat.Format8bppIndexed)
                                 {
