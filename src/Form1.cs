@@ -127,7 +127,7 @@ namespace Img_Conv
             {
                 Cursor.Current = Cursors.WaitCursor;
                 byte[] imgBytes;
-                byte R, G, B, t1, t2, t3, t;
+                byte R, G, B, blueBits, greenBits, redBits, packed;
                 uint offset = 0;
                 int index = 0;
                 // Loops over all 32 slots. The constructor fills every slot, so none is null.
@@ -218,95 +218,95 @@ namespace Img_Conv
                             // 192..223 and gives 6.
                             if (B >= 0 && B < 32)
                             {
-                                t1 = 0;
+                                blueBits = 0;
                             }
                             else if (B >= 32 && B < 64)
                             {
-                                t1 = 1;
+                                blueBits = 1;
                             }
                             else if (B >= 64 && B < 96)
                             {
-                                t1 = 2;
+                                blueBits = 2;
                             }
                             else if (B >= 96 && B < 128)
                             {
-                                t1 = 3;
+                                blueBits = 3;
                             }
                             else if (B >= 128 && B < 160)
                             {
-                                t1 = 4;
+                                blueBits = 4;
                             }
                             else if (B >= 160 && B < 192)
                             {
-                                t1 = 5;
+                                blueBits = 5;
                             }
                             else if (B >= 192 && B < 224)
                             {
-                                t1 = 6;
+                                blueBits = 6;
                             }
                             else
                             {
-                                t1 = 7;
+                                blueBits = 7;
                             }
 
                             if (G >= 0 && G < 32)
                             {
-                                t2 = 0;
+                                greenBits = 0;
                             }
                             else if (G >= 32 && G < 64)
                             {
-                                t2 = 1;
+                                greenBits = 1;
                             }
                             else if (G >= 64 && G < 96)
                             {
-                                t2 = 2;
+                                greenBits = 2;
                             }
                             else if (G >= 96 && G < 128)
                             {
-                                t2 = 3;
+                                greenBits = 3;
                             }
                             else if (G >= 128 && G < 160)
                             {
-                                t2 = 4;
+                                greenBits = 4;
                             }
                             else if (G >= 160 && G < 192)
                             {
-                                t2 = 5;
+                                greenBits = 5;
                             }
                             else if (G >= 192 && G < 224)
                             {
-                                t2 = 6;
+                                greenBits = 6;
                             }
                             else
                             {
-                                t2 = 7;
+                                greenBits = 7;
                             }
 
                             // Red gets only 2 bits, with 64-wide ranges equal to R >> 6, so 130
                             // gives 2.
                             if (R >= 0 && R < 64)
                             {
-                                t3 = 0;
+                                redBits = 0;
                             }
                             else if (R >= 64 && R < 128)
                             {
-                                t3 = 1;
+                                redBits = 1;
                             }
                             else if (R >= 128 && R < 192)
                             {
-                                t3 = 2;
+                                redBits = 2;
                             }
                             else
                             {
-                                t3 = 3;
+                                redBits = 3;
                             }
 
                             // Packs blue into bits 7-5, green into bits 4-2 and red into bits 1-0.
-                            // For example, B=200, G=100, R=130 gives t1=6, t2=3, t3=2, so the byte
-                            // is (6<<5)|(3<<2)|2 = 206.
-                            t = (byte)((t1 << 5) | (t2 << 2) | t3);
+                            // For example, B=200, G=100, R=130 gives blueBits=6, greenBits=3, redBits=2,
+                            // so the byte is (6<<5)|(3<<2)|2 = 206.
+                            packed = (byte)((blueBits << 5) | (greenBits << 2) | redBits);
 
-                            outBytes[offset] = t;
+                            outBytes[offset] = packed;
                             offset += 1;
                         }
                         if (unsupported)
